@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+
+public class CoreFunc : Singleton<CoreFunc>
+{
+	public void PlaySpecialEffect(string effectName, Transform _parent)
+	{
+		string effectUrl = Singleton<ResPathMgr>.Instance.GetResPathAuto("/Game_Demo_1001/effect/prefab", effectName);
+		SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject2(effectUrl, effectName, delegate(GameObject tempEffect)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(tempEffect) as GameObject;
+			gameObject.transform.localPosition = Vector3.zero;
+			gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+			gameObject.transform.localScale = Vector3.one;
+			gameObject.AddComponent<DestroySelfEffect>();
+		}, delegate
+		{
+			Logger.LogError(">>>ReqGameObject2 Error:" + effectUrl);
+		});
+	}
+}

@@ -1,0 +1,75 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+
+public class TestController : BaseController
+{
+    private static TestController _instance;
+    private TestModule _TestModule=new TestModule();
+
+
+    private TestController()
+    {
+    }
+
+    public static TestController Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new TestController();
+            }
+
+            return _instance;
+        }
+    }
+
+    public override void AddEvent()
+    {
+        base.AddEvent();
+        RegistListener(EventConst.SHOW_TEST);
+        RegistListener(EventConst.SHOW_PHOTO_VIEW);
+        RegistListener(EventConst.DESTROY_PHOTO_VIEW);
+        RegistListener(EventConst.ANI_BUTTON_LIST_VIEW_SHOW);
+        RegistListener(EventConst.ANI_BUTTON_LIST_VIEW_DESTROY);
+    }
+
+    public override void RemoveEvent()
+    {
+        base.RemoveEvent();
+		RemoveListener(EventConst.SHOW_TEST);
+        RemoveListener(EventConst.SHOW_PHOTO_VIEW);
+        RemoveListener(EventConst.DESTROY_PHOTO_VIEW);
+        RemoveListener(EventConst.ANI_BUTTON_LIST_VIEW_SHOW);
+        RemoveListener(EventConst.ANI_BUTTON_LIST_VIEW_DESTROY);
+    }
+
+    public override void ProcessEvent(GameEvent evt)
+    {
+        base.ProcessEvent(evt);
+        switch (evt.Type)
+        {
+            case EventConst.SHOW_TEST:
+                this._TestModule.ShowTestView();
+                break;
+            case EventConst.SHOW_PHOTO_VIEW:
+                this._TestModule.ShowPhotoView();
+                break;
+            case EventConst.DESTROY_PHOTO_VIEW:
+                this._TestModule.DestroyPhotoView();
+                break;
+            case EventConst.ANI_BUTTON_LIST_VIEW_SHOW:
+                Logger.Log(">>>ANI_BUTTON_LIST_VIEW_SHOW");
+                List<string> aniList=evt.ParamObj as List<string>;
+                Logger.Log(">>>aniList:"+aniList[0]);
+                 this._TestModule.ShowAniButtonListView(evt.ParamObj as List<String>);
+                break;
+            case EventConst.ANI_BUTTON_LIST_VIEW_DESTROY:
+                this._TestModule.DestroyAniButtonListView();
+                break;
+            default:
+                break;
+        }
+    }
+}
