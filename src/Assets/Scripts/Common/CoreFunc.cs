@@ -13,7 +13,7 @@ public class CoreFunc : Singleton<CoreFunc>
 			gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
 			gameObject.transform.localScale = Vector3.one;
 			gameObject.AddComponent<DestroySelfEffect>();
-		}, delegate
+		}, delegate()
 		{
 			Logger.LogError(">>>ReqGameObject2 Error:" + effectUrl);
 		});

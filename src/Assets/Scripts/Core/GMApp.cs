@@ -100,7 +100,7 @@ public class GMApp : MonoBehaviour
 			gameObject.transform.localRotation = Quaternion.identity;
 			gameObject.transform.localScale = Vector3.one;
 			Singleton<EntityInfo>.Instance.ModelRootObject = gameObject;
-		}, delegate
+		}, delegate()
 		{
 			Logger.LogError(">>>InitModelMgr 加载失败！");
 		});

@@ -51,7 +51,7 @@ public class ModelControl : Singleton<ModelControl>
 			{
 				onReqFinish.Method.Invoke(onReqFinish.Target, new object[0]);
 			}
-		}, delegate
+		}, delegate()
 		{
 			Logger.Log(">>>ReqGameObject2 失败！_url：" + _url);
 		});

@@ -24,78 +24,78 @@ public class ARUIController : BaseController
     {
         base.AddEvent();
 
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_MAIN);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_MAIN);
+        RegistListener((int)EventConst.ARUI_MAIN_VIEW_SHOW);
+        RegistListener((int)EventConst.ARUI_MAIN_VIEW_EXIT);
 
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_ACTION_TYPE_VIEW);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_ACTION_TYPE_VIEW);
+        RegistListener((int)EventConst.ARUI_ACTION_TYPE_VIEW_SHOW);
+        RegistListener((int)EventConst.ARUI_ACTION_TYPE_VIEW_EXIT);
 
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_ACTION_LIST_VIEW);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_ACTION_LIST_VIEW);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_AR_ACTION_LIST_VIEW);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_ACTION_LIST_VIEW);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_PLAY_CIRCLE_ACTION_VIEW);
+        RegistListener((int)EventConst.ARUI_ACTION_LIST_VIEW_SHOW);
+        RegistListener((int)EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
+        RegistListener((int)EventConst.ARUI_ACTION_TYPE_SELECT);
+        RegistListener((int)EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
+        RegistListener((int)EventConst.ARUI_ACTION_LIST_CIRCLE);
 
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_HIDE_UI);
+        RegistListener((int)EventConst.ARUI_ALL_HIDE);
 
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_SHARE);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_SHARE);
+        RegistListener((int)EventConst.ARUI_SHARE_VIEW_SHOW);
+        RegistListener((int)EventConst.ARUI_SHARE_VIEW_EXIT);
 
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_HELP);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_HELP);
+        RegistListener((int)EventConst.ARUI_HELP_VIEW_SHOW);
+        RegistListener((int)EventConst.ARUI_HELP_VIEW_EXIT);
 
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_SCENE_MENU);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_SCENE_MENU);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_SCENE_MENU);
+        RegistListener((int)EventConst.ARUI_SCENE_MENU_VIEW_SHOW);
+        RegistListener((int)EventConst.ARUI_SCENE_MENU_VIEW_EXIT);
+        RegistListener((int)EventConst.ARUI_SCENE_MENU_VIEW_HIDE);
 
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_SCENE_LIST_VIEW);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_SCENE_LIST_VIEW);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_SCENE_LIST_VIEW);
+        RegistListener((int)EventConst.ARUI_SCENE_LIST_VIEW_SHOW);
+        RegistListener((int)EventConst.ARUI_SCENE_LIST_VIEW_EXIT);
+        RegistListener((int)EventConst.ARUI_SCENE_LIST_VIEW_HIDE);
 
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SCENE_ENTER);
+        RegistListener((int)EventConst.ARUI_SCENE_ENTER);
 
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_FURNITURE_LIST_VIEW);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_FURNITURE_LIST_VIEW);
-        RegistListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_FURNITURE_LIST_VIEW);
+        RegistListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_SHOW);
+        RegistListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_EXIT);
+        RegistListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_HIDE);
     }
 
     public override void RemoveEvent()
     {
         base.RemoveEvent();
 
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_MAIN);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_MAIN);
+        RemoveListener((int)EventConst.ARUI_MAIN_VIEW_SHOW);
+        RemoveListener((int)EventConst.ARUI_MAIN_VIEW_EXIT);
 
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_ACTION_TYPE_VIEW);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_ACTION_TYPE_VIEW);
+        RemoveListener((int)EventConst.ARUI_ACTION_TYPE_VIEW_SHOW);
+        RemoveListener((int)EventConst.ARUI_ACTION_TYPE_VIEW_EXIT);
 
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_ACTION_LIST_VIEW);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_ACTION_LIST_VIEW);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_AR_ACTION_LIST_VIEW);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_ACTION_LIST_VIEW);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_PLAY_CIRCLE_ACTION_VIEW);
+        RemoveListener((int)EventConst.ARUI_ACTION_LIST_VIEW_SHOW);
+        RemoveListener((int)EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
+        RemoveListener((int)EventConst.ARUI_ACTION_TYPE_SELECT);
+        RemoveListener((int)EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
+        RemoveListener((int)EventConst.ARUI_ACTION_LIST_CIRCLE);
 
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_HIDE_UI);
+        RemoveListener((int)EventConst.ARUI_ALL_HIDE);
 
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_SHARE);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_SHARE);
+        RemoveListener((int)EventConst.ARUI_SHARE_VIEW_SHOW);
+        RemoveListener((int)EventConst.ARUI_SHARE_VIEW_EXIT);
 
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_HELP);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_HELP);
+        RemoveListener((int)EventConst.ARUI_HELP_VIEW_SHOW);
+        RemoveListener((int)EventConst.ARUI_HELP_VIEW_EXIT);
 
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_SCENE_MENU);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_SCENE_MENU);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_SCENE_MENU);
+        RemoveListener((int)EventConst.ARUI_SCENE_MENU_VIEW_SHOW);
+        RemoveListener((int)EventConst.ARUI_SCENE_MENU_VIEW_EXIT);
+        RemoveListener((int)EventConst.ARUI_SCENE_MENU_VIEW_HIDE);
 
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_SCENE_LIST_VIEW);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_SCENE_LIST_VIEW);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_SCENE_LIST_VIEW);
+        RemoveListener((int)EventConst.ARUI_SCENE_LIST_VIEW_SHOW);
+        RemoveListener((int)EventConst.ARUI_SCENE_LIST_VIEW_EXIT);
+        RemoveListener((int)EventConst.ARUI_SCENE_LIST_VIEW_HIDE);
 
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SCENE_ENTER);
+        RemoveListener((int)EventConst.ARUI_SCENE_ENTER);
 
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_FURNITURE_LIST_VIEW);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_FURNITURE_LIST_VIEW);
-        RemoveListener((int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_FURNITURE_LIST_VIEW);
+        RemoveListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_SHOW);
+        RemoveListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_EXIT);
+        RemoveListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_HIDE);
     }
 
     public override void ProcessEvent(GameEvent evt)
@@ -104,117 +104,117 @@ public class ARUIController : BaseController
 
         switch (evt.Type)
         {
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_MAIN:
+            case (int)EventConst.ARUI_MAIN_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARMainView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_MAIN:
+            case (int)EventConst.ARUI_MAIN_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARMainView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_ACTION_TYPE_VIEW:
+            case (int)EventConst.ARUI_ACTION_TYPE_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARActionTypeView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_ACTION_TYPE_VIEW:
+            case (int)EventConst.ARUI_ACTION_TYPE_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARActionTypeView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_ACTION_LIST_VIEW:
+            case (int)EventConst.ARUI_ACTION_LIST_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARActionListView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_ACTION_LIST_VIEW:
+            case (int)EventConst.ARUI_ACTION_LIST_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARActionListView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_AR_ACTION_LIST_VIEW:
+            case (int)EventConst.ARUI_ACTION_TYPE_SELECT:
                 {
                     _ARUIModule.UpdateActionListView((ActionTypeEnum)evt.ParamObj);
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_PLAY_CIRCLE_ACTION_VIEW:
+            case (int)EventConst.ARUI_ACTION_LIST_CIRCLE:
                 {
                     _ARUIModule.PlayCircleAction();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_HIDE_UI:
+            case (int)EventConst.ARUI_ALL_HIDE:
                 {
                     _ARUIModule.HideAll();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_SHARE:
+            case (int)EventConst.ARUI_SHARE_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARShareView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_SHARE:
+            case (int)EventConst.ARUI_SHARE_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARShareView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_AR_HELP:
+            case (int)EventConst.ARUI_HELP_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARHelpView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_AR_HELP:
+            case (int)EventConst.ARUI_HELP_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARHelpView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_SCENE_MENU:
+            case (int)EventConst.ARUI_SCENE_MENU_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARSceneMenuView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_SCENE_MENU:
+            case (int)EventConst.ARUI_SCENE_MENU_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARSceneMenuView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_SCENE_MENU:
+            case (int)EventConst.ARUI_SCENE_MENU_VIEW_HIDE:
                 {
                     _ARUIModule.HideARSceneMenuView((bool)evt.ParamObj);
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_SCENE_LIST_VIEW:
+            case (int)EventConst.ARUI_SCENE_LIST_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARSceneListView((SceneTypeEnum)evt.ParamObj);
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_SCENE_LIST_VIEW:
+            case (int)EventConst.ARUI_SCENE_LIST_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARSceneListView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_SCENE_LIST_VIEW:
+            case (int)EventConst.ARUI_SCENE_LIST_VIEW_HIDE:
                 {
                     _ARUIModule.HideARSceneListView((bool)evt.ParamObj);
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_SCENE_ENTER:
+            case (int)EventConst.ARUI_SCENE_ENTER:
                 {
                     _ARUIModule.EnterScene((int)evt.ParamObj);
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_SHOW_FURNITURE_LIST_VIEW:
+            case (int)EventConst.ARUI_FURNITURE_LIST_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARFurnitureListView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_HIDE_FURNITURE_LIST_VIEW:
+            case (int)EventConst.ARUI_FURNITURE_LIST_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARFurnitureListView();
                 }
                 break;
-            case (int)GameEvents.LOGICCORE_UI_EVENT.UI_UPDATE_FURNITURE_LIST_VIEW:
+            case (int)EventConst.ARUI_FURNITURE_LIST_VIEW_HIDE:
                 {
                     _ARUIModule.HideARFurnitureListView((bool)evt.ParamObj);
                 }

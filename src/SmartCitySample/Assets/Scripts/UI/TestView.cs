@@ -44,3 +44,11 @@ public class AniButtonItemView : BaseUI
         }
     }
 }
+
+public class TestVIew : BaseUI
+{
+    public TestVIew(string assert)
+        : base(assert)
+    {
+    }
+}

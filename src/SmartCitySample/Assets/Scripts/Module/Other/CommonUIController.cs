@@ -27,19 +27,19 @@ public class CommonUIController : BaseController
     public override void AddEvent()
     {
         base.AddEvent();
-        RegistListener(EventConst.SHOW_RESOURCE_UPDATE);
-        RegistListener(EventConst.DESTROY_RESOURCE_UPDATE);
-        RegistListener(EventConst.UPDATE_RESOURCE_INDEX);
-        RegistListener(EventConst.UPDATE_RESOURCE_PROGRESS);
+        RegistListener(EventConst.RESOURCE_UPDATE_VIEW_SHOW);
+        RegistListener(EventConst.RESOURCE_UPDATE_VIEW_EXIT);
+        RegistListener(EventConst.RESOURCE_UPDATE_INDEX);
+        RegistListener(EventConst.RESOURCE_UPDATE_PROGRESS);
     }
 
     public override void RemoveEvent()
     {
         base.RemoveEvent();
-        RemoveListener(EventConst.SHOW_RESOURCE_UPDATE);
-        RemoveListener(EventConst.DESTROY_RESOURCE_UPDATE);
-        RemoveListener(EventConst.UPDATE_RESOURCE_INDEX);
-        RemoveListener(EventConst.UPDATE_RESOURCE_PROGRESS);
+        RemoveListener(EventConst.RESOURCE_UPDATE_VIEW_SHOW);
+        RemoveListener(EventConst.RESOURCE_UPDATE_VIEW_EXIT);
+        RemoveListener(EventConst.RESOURCE_UPDATE_INDEX);
+        RemoveListener(EventConst.RESOURCE_UPDATE_PROGRESS);
     }
 
     public override void ProcessEvent(GameEvent evt)
@@ -47,16 +47,16 @@ public class CommonUIController : BaseController
         base.ProcessEvent(evt);
         switch (evt.Type)
         {
-            case EventConst.SHOW_RESOURCE_UPDATE:
+            case EventConst.RESOURCE_UPDATE_VIEW_SHOW:
                 this._CommonUIModule.ShowResourceUpdateView((int)evt.ParamObj);
                 break;
-            case EventConst.DESTROY_RESOURCE_UPDATE:
+            case EventConst.RESOURCE_UPDATE_VIEW_EXIT:
                 this._CommonUIModule.DestroyResourceUpdateView();
                 break;
-            case EventConst.UPDATE_RESOURCE_INDEX:
+            case EventConst.RESOURCE_UPDATE_INDEX:
                 this._CommonUIModule.UpdateResourceUpdateIndex((int)evt.ParamObj);
                 break;
-            case EventConst.UPDATE_RESOURCE_PROGRESS:
+            case EventConst.RESOURCE_UPDATE_PROGRESS:
                 this._CommonUIModule.UpdateResourceUpdateProgress((float)evt.ParamObj);
                 break;
             default:

@@ -28,21 +28,21 @@ public class TestController : BaseController
     public override void AddEvent()
     {
         base.AddEvent();
-        RegistListener(EventConst.SHOW_TEST);
-        RegistListener(EventConst.SHOW_PHOTO_VIEW);
-        RegistListener(EventConst.DESTROY_PHOTO_VIEW);
+        RegistListener(EventConst.TEST_VIEW_SHOW);
+        RegistListener(EventConst.PHOTO_VIEW_SHOW);
+        RegistListener(EventConst.PHOTO_VIEW_EXIT);
         RegistListener(EventConst.ANI_BUTTON_LIST_VIEW_SHOW);
-        RegistListener(EventConst.ANI_BUTTON_LIST_VIEW_DESTROY);
+        RegistListener(EventConst.ANI_BUTTON_LIST_VIEW_EXIT);
     }
 
     public override void RemoveEvent()
     {
         base.RemoveEvent();
-		RemoveListener(EventConst.SHOW_TEST);
-        RemoveListener(EventConst.SHOW_PHOTO_VIEW);
-        RemoveListener(EventConst.DESTROY_PHOTO_VIEW);
+		RemoveListener(EventConst.TEST_VIEW_SHOW);
+        RemoveListener(EventConst.PHOTO_VIEW_SHOW);
+        RemoveListener(EventConst.PHOTO_VIEW_EXIT);
         RemoveListener(EventConst.ANI_BUTTON_LIST_VIEW_SHOW);
-        RemoveListener(EventConst.ANI_BUTTON_LIST_VIEW_DESTROY);
+        RemoveListener(EventConst.ANI_BUTTON_LIST_VIEW_EXIT);
     }
 
     public override void ProcessEvent(GameEvent evt)
@@ -50,13 +50,13 @@ public class TestController : BaseController
         base.ProcessEvent(evt);
         switch (evt.Type)
         {
-            case EventConst.SHOW_TEST:
+            case EventConst.TEST_VIEW_SHOW:
                 this._TestModule.ShowTestView();
                 break;
-            case EventConst.SHOW_PHOTO_VIEW:
+            case EventConst.PHOTO_VIEW_SHOW:
                 this._TestModule.ShowPhotoView();
                 break;
-            case EventConst.DESTROY_PHOTO_VIEW:
+            case EventConst.PHOTO_VIEW_EXIT:
                 this._TestModule.DestroyPhotoView();
                 break;
             case EventConst.ANI_BUTTON_LIST_VIEW_SHOW:
@@ -65,7 +65,7 @@ public class TestController : BaseController
                 Logger.Log(">>>aniList:"+aniList[0]);
                  this._TestModule.ShowAniButtonListView(evt.ParamObj as List<String>);
                 break;
-            case EventConst.ANI_BUTTON_LIST_VIEW_DESTROY:
+            case EventConst.ANI_BUTTON_LIST_VIEW_EXIT:
                 this._TestModule.DestroyAniButtonListView();
                 break;
             default:

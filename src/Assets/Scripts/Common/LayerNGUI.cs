@@ -1,0 +1,7 @@
+/// <summary>
+/// NGUI界面所在的层
+/// </summary>
+public class LayerNGUI
+{
+	public const int NGUI = 8;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GlobalTimer : MonoBehaviour
+{
+	private void Update()
+	{
+		ModuleManager.Instance.Update();
+	}
+}

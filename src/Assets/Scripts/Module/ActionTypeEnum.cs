@@ -1,0 +1,7 @@
+public enum ActionTypeEnum
+{
+	NULL,
+	Pose,
+	Action,
+	Ani
+}

@@ -1,0 +1,6 @@
+public enum RotateDirectionEnum
+{
+	Null,
+	Horizontal,
+	Vertical
+}

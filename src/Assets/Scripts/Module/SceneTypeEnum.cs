@@ -1,0 +1,6 @@
+public enum SceneTypeEnum
+{
+	Null,
+	Game,
+	Shop
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 事件派发者
+/// </summary>
+public class EventDispatcher
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 控制器接口
+/// </summary>
+public interface IzController
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 事件监听接口
+/// </summary>
+public interface IzEventListener
+{
+    void ProcessEvent(GameEvent evt);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 模块接口
+/// </summary>
+public interface IzModule
+{
+    void Update();
+}

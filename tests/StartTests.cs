@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[Collection("player")]
+public class StartTests
+{
+    [Fact]
+    public void StartShowsMainViewAndSceneMenuAndQuits()
+    {
+        string output = Play.Run(Play.NewData(), Play.NoServer(), "frames 30", "screen", "quit");
+
+        Assert.StartsWith("V1.0.1", output);
+        Assert.Contains(">>>Screen Width:1280,Height:720", output);
+        Assert.Contains(">>>InitManager", output);
+        foreach (string button in new[] { "SprGoBack", "SprFocus", "SprReset", "SwitchCamera", "SprBGM", "SprVideo", "SprHelp", "SprTakePicture", "SprGame", "SprFurniture" })
+        {
+            Assert.Contains("ui       " + button + " sprite=", output);
+        }
+        Assert.DoesNotContain("SprHongDian", output);
+        Assert.Contains("gui: >>>> FPS:", output);
+        Assert.Contains("[error] >>>DownloadServerVersionFile Error", output);
+        Assert.Contains("[error] >>>InitModelMgr 加载失败！", output);
+        Assert.EndsWith("你退出了应用\n", output);
+        Assert.DoesNotContain("[exception]", output);
+    }
+}
+
+class Recorder : IzEventListener
+{
+    public readonly List<int> Got = new List<int>();
+    public IzEventListener RemoveOnEvent;
+
+    public void ProcessEvent(GameEvent evt)
+    {
+        Got.Add(evt.Type);
+        if (RemoveOnEvent != null)
+        {
+            GamePublisher.Instance.RemoveListener(evt.Type, RemoveOnEvent);
+        }
+    }
+}
+
+[Collection("engine")]
+public class StartRuleTests
+{
+    [Fact]
+    public void PublisherHandsEachListenerOnceAndSkipsOneRemovedMeanwhile()
+    {
+        Recorder first = new Recorder(), second = new Recorder();
+        first.RemoveOnEvent = second;
+        GamePublisher.Instance.RegisterListener(99001, first);
+        GamePublisher.Instance.RegisterListener(99001, first);
+        GamePublisher.Instance.RegisterListener(99001, second);
+
+        GamePublisher.Publish(99001, this, "x");
+        GamePublisher.Publish(99001, this);
+
+        Assert.Equal(new[] { 99001, 99001 }, first.Got);
+        Assert.Empty(second.Got);
+    }
+
+    [Fact]
+    public void ViewsFindInactiveChildrenByName()
+    {
+        Scene.New();
+        GameObject root = new GameObject("root");
+        GameObject dot = new GameObject("SprHongDian");
+        dot.transform.parent = new GameObject("Panel").transform;
+        dot.transform.parent.parent = root.transform;
+        dot.AddComponent<TweenAlpha>();
+        dot.SetActive(false);
+
+        Assert.Same(dot.GetComponent<TweenAlpha>(), CommonUtils.GetComponentByName<TweenAlpha>("SprHongDian", root));
+        Assert.Null(CommonUtils.GetGameObjectByName("Missing", root));
+    }
+}
