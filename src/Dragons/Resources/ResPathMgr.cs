@@ -71,7 +71,7 @@ public class ResPathMgr : Singleton<ResPathMgr>
 
     public ResPathMgr()
     {
-        this.serverBaseUrl = "http://data.example/ar_resource/serverassetdata";
+        this.serverBaseUrl = Environment.GetEnvironmentVariable("SERVER_BASE_URL") ?? "http://data.example/ar_resource/serverassetdata";
         switch (Application.platform)
         {
             case RuntimePlatform.OSXEditor:
