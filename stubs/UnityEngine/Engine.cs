@@ -42,10 +42,13 @@ namespace UnityEngine
 		internal static int frame;
 		internal static bool quitAsked;
 
-		// a new scene; the data folder holds the app's persistent and temporary files
+		// a new scene, after the old one's objects are destroyed; the data folder holds the app's persistent and temporary files
 		internal static void Reset(string dataFolder)
 		{
-			objects.Clear();
+			foreach (GameObject go in objects.ToArray())
+			{
+				Kill(go);
+			}
 			invokes.Clear();
 			routines.Clear();
 			doomed.Clear();

@@ -34,6 +34,7 @@ public class UIManager
     {
         GameUi = Object.Instantiate(Resources.Load(URLConst.UiAssetUrl(URLConst.APP_UI), typeof(Object))) as GameObject;
         GameUi.transform.parent = parent.transform;
+        GameUi.transform.localPosition = Vector3.zero;
     }
 
     public void Show(BaseUI ui)
