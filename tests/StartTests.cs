@@ -26,6 +26,21 @@ public class StartTests
     }
 }
 
+[Collection("player")]
+public class QuitTests
+{
+    [Theory]
+    [InlineData("key Escape")]
+    [InlineData("click SprGoBack")]
+    public void EscapeAndGoBackQuitTheApp(string command)
+    {
+        string output = Play.Run(Play.NewData(), Play.NoServer(), "frames 3", command, "screen");
+
+        Assert.EndsWith("你退出了应用\n", output);
+        Assert.DoesNotContain("--- screen", output);
+    }
+}
+
 class Recorder : IzEventListener
 {
     public readonly List<int> Got = new List<int>();

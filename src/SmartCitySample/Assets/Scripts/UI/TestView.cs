@@ -40,7 +40,7 @@ public class AniButtonItemView : BaseUI
         if (!string.IsNullOrEmpty(aniName))
         {
             Logger.Log(">>>OnBtnPlayClick:"+this.aniName);
-            Singleton<EntityInfo>.Instance.ModelRootObject.SendMessage("PlayAni2",this.aniName);
+            Singleton<EntityInfo>.Instance.ModelRootObject.SendMessage("PlayAni",this.aniName);
         }
     }
 }
