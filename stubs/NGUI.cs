@@ -96,7 +96,7 @@ public class EventDelegate
 
 	readonly Callback callback;
 
-	public EventDelegate(Callback call) { callback = call; }
+	internal EventDelegate(Callback call) { callback = call; }
 
 	public static void Add(List<EventDelegate> list, Callback callback) { list.Add(new EventDelegate(callback)); }
 
@@ -111,7 +111,7 @@ public class EventDelegate
 
 public abstract class UITweener : MonoBehaviour
 {
-	public float duration = 1f;
+	internal float duration = 1f;
 	[NonSerialized] public List<EventDelegate> onFinished = new List<EventDelegate>();
 	float factor;
 	float direction = 1f;
@@ -142,16 +142,16 @@ public abstract class UITweener : MonoBehaviour
 
 public class TweenPosition : UITweener
 {
-	public Vector3 from;
-	public Vector3 to;
+	internal Vector3 from;
+	internal Vector3 to;
 
 	internal override void Sample(float f) { transform.localPosition = Vector3.Lerp(from, to, f); }
 }
 
 public class TweenAlpha : UITweener
 {
-	public float from = 1f;
-	public float to = 1f;
+	internal float from = 1f;
+	internal float to = 1f;
 
 	internal override void Sample(float f)
 	{

@@ -268,8 +268,8 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width { get; internal set; }
-		public int height { get; internal set; }
+		internal int width { get; set; }
+		internal int height { get; set; }
 		[NonSerialized] internal byte[] rgba;
 
 		internal byte[] Pixels { get { return rgba ??= new byte[width * height * 4]; } }

@@ -45,8 +45,8 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Component> components = new List<Component>();
 		[NonSerialized] internal bool inScene;
 		internal bool active = true;
-		public int layer;
-		public string tag = "Untagged";
+		internal int layer;
+		internal string tag = "Untagged";
 
 		public GameObject(string name) : this(name, true) { }
 
@@ -63,8 +63,7 @@ namespace UnityEngine
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy
+		internal bool activeInHierarchy
 		{
 			get { return active && inScene && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
@@ -258,7 +257,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Quaternion rotation
+		internal Quaternion rotation
 		{
 			get { return parentT == null ? localRot : parentT.rotation * localRot; }
 			set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
