@@ -61,8 +61,8 @@ public sealed class ResourceServer : IDisposable
         Url = Play.NoServer();
         string port = Url.Substring(Url.LastIndexOf(':') + 1);
         process = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 --directory " + Play.Repo("stubs/resource-server")) { RedirectStandardError = true, RedirectStandardOutput = true });
-        process.ErrorDataReceived += (s, e) => { };
         process.BeginErrorReadLine();
+        process.BeginOutputReadLine();
         for (int i = 0; i < 100; i++)
         {
             try

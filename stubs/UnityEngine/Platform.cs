@@ -2,7 +2,6 @@
 // clock, keys, log, OnGUI labels, scenes, the profiler, attributes, and AndroidJavaClass/AndroidJavaObject
 // standing in for the app's Android activity (each call it gets is printed).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
