@@ -316,14 +316,15 @@ namespace UnityEngine
 			}
 		}
 
-		internal static T[] Collect<T>(GameObject root, bool includeInactive) where T : Component
+		// the components of that type on the object and on its children that are not set inactive
+		internal static T[] Collect<T>(GameObject root) where T : Component
 		{
 			List<T> list = new List<T>();
-			Gather(root, list, includeInactive);
+			Gather(root, list);
 			return list.ToArray();
 		}
 
-		static void Gather<T>(GameObject go, List<T> list, bool includeInactive) where T : Component
+		static void Gather<T>(GameObject go, List<T> list) where T : Component
 		{
 			foreach (Component c in go.components)
 			{
@@ -334,9 +335,9 @@ namespace UnityEngine
 			}
 			foreach (Transform child in go.transform.children)
 			{
-				if (includeInactive || child.gameObject.active)
+				if (child.gameObject.active)
 				{
-					Gather(child.gameObject, list, includeInactive);
+					Gather(child.gameObject, list);
 				}
 			}
 		}

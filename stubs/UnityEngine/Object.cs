@@ -111,7 +111,7 @@ namespace UnityEngine
 		// children that are set inactive are left out, but the search starts from this object even while it waits to be shown
 		public T GetComponentInChildren<T>() where T : Component
 		{
-			T[] all = Engine.Collect<T>(this, false);
+			T[] all = Engine.Collect<T>(this);
 			return all.Length > 0 ? all[0] : null;
 		}
 
@@ -140,7 +140,7 @@ namespace UnityEngine
 		public Transform transform { get { return owner.transform; } }
 
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return Engine.Collect<T>(owner, false); }
+		public T[] GetComponentsInChildren<T>() where T : Component { return Engine.Collect<T>(owner); }
 
 		// the engine calls this once the component is first live in the scene
 		internal virtual void Awoken() { }
