@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine (outside code, the Unity engine): assets. Views (Resources) and asset
 // bundles are text files, one GameObject a line, two spaces of indent per level; the name runs to
 // the colon, then come component type names, each optionally with field values in brackets
-// (`BoxCollider(size=1,2,1;center=0,1,0)`); `GameObject(active=false)` and `Transform(localPosition=..)`
+// (`BoxCollider(size=1,2,1)`); `GameObject(active=false)` and `Transform(localPosition=..)`
 // set the object itself. A top-level line whose type is no component is an asset of that type.
 // WWW reads file:// URLs and fetches http:// URLs for real, at once; the coroutine that waits for it
 // goes on in the next frame.
@@ -239,14 +239,13 @@ namespace UnityEngine
 		}
 
 		public string error { get; }
-		internal bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
 		public byte[] bytes { get { return data; } }
 		public string text { get { return data == null ? string.Empty : Encoding.UTF8.GetString(data); } }
 
 		public AssetBundle assetBundle
 		{
-			get { return data == null ? null : new AssetBundle { name = "bundle", assets = Art.Parse(text) }; }
+			get { return data == null ? null : new AssetBundle { assets = Art.Parse(text) }; }
 		}
 
 		public void Dispose() { }

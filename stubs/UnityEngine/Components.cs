@@ -79,7 +79,6 @@ namespace UnityEngine
 	public sealed class BoxCollider : Collider
 	{
 		public Vector3 size { get; set; } = Vector3.one;
-		internal Vector3 center;
 	}
 
 	public struct RaycastHit
@@ -101,7 +100,7 @@ namespace UnityEngine
 					continue;
 				}
 				Vector3 scale = go.transform.lossyScale;
-				Vector3 mid = go.transform.position + Vector3.Scale(scale, box.center);
+				Vector3 mid = go.transform.position;
 				Vector3 half = Vector3.Scale(scale, box.size) * 0.5f;
 				float near = 0f, far = float.MaxValue;
 				if (Slab(ray.origin.x, ray.direction.x, mid.x, half.x, ref near, ref far)

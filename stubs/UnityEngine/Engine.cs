@@ -257,10 +257,6 @@ namespace UnityEngine
 			{
 				return time >= r.until - 1e-9;
 			}
-			if (wait is WWW www)
-			{
-				return www.isDone;
-			}
 			return true;
 		}
 
