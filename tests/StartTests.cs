@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -29,15 +30,22 @@ public class StartTests
 [Collection("player")]
 public class QuitTests
 {
-    [Theory]
-    [InlineData("key Escape")]
-    [InlineData("click SprGoBack")]
-    public void EscapeAndGoBackQuitTheApp(string command)
+    [Fact]
+    public void GoBackQuitsTheApp()
     {
-        string output = Play.Run(Play.NewData(), Play.NoServer(), "frames 3", command, "screen");
+        string output = Play.Run(Play.NewData(), Play.NoServer(), "frames 3", "click SprGoBack", "screen");
 
         Assert.EndsWith("你退出了应用\n", output);
         Assert.DoesNotContain("--- screen", output);
+    }
+
+    [Fact]
+    public void EscapeQuitsOnlyWhenPressedTwiceWithinASecond()
+    {
+        string output = Play.Run(Play.NewData(), Play.NoServer(), "frames 3", "key Escape", "frames 40", "key Escape", "screen", "key Escape", "screen");
+
+        Assert.Single(Regex.Matches(output, "--- screen"));
+        Assert.EndsWith("你退出了应用\n", output);
     }
 }
 
@@ -73,6 +81,27 @@ public class StartRuleTests
 
         Assert.Equal(new[] { 99001, 99001 }, first.Got);
         Assert.Empty(second.Got);
+    }
+
+    class PanelView : BaseUI
+    {
+        public PanelView() : base(URLConst.TEST_VIEW, true) { }
+    }
+
+    [Fact]
+    public void ShowingAViewAgainKeepsItsChildPanelsJustAboveIt()
+    {
+        Scene.New();
+        UIManager.Instance.Init(new GameObject("App"));
+        PanelView view = new PanelView();
+        GameObject child = new GameObject("Child");
+        child.transform.parent = view.UiObject.transform;
+        child.AddComponent<UIPanel>().depth = 1;
+
+        UIManager.Instance.Show(view);
+        UIManager.Instance.Show(view);
+
+        Assert.Equal(view._UIPanel.depth + 1, child.GetComponent<UIPanel>().depth);
     }
 
     [Fact]

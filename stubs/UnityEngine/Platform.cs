@@ -47,6 +47,8 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static bool GetKey(KeyCode key) { return Engine.keys.Contains(key); }
+		// the player holds a key for one frame, so it is down in that frame
+		public static bool GetKeyDown(KeyCode key) { return Engine.keys.Contains(key); }
 	}
 
 	public static class Debug

@@ -8,7 +8,7 @@ public class AppStarter : MonoBehaviour
 	private int frames;
 	private float fps;
 	private float timeNow;
-	private int escapeTimes = 1;
+	private int escapeTimes = 0;
 
 	private void Awake()
 	{
@@ -26,7 +26,7 @@ public class AppStarter : MonoBehaviour
 
 	private void Update()
 	{
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			this.escapeTimes++;
 			base.StartCoroutine("ResetTimes");
@@ -41,7 +41,7 @@ public class AppStarter : MonoBehaviour
 	private IEnumerator ResetTimes()
 	{
 		yield return new WaitForSeconds(1f);
-		this.escapeTimes = 1;
+		this.escapeTimes = 0;
 		yield break;
 	}
 

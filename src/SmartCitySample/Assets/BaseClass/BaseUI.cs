@@ -158,7 +158,7 @@ public abstract class BaseUI : EventDispatcher,IzEventListener
     /// <summary>
     /// 遍历查找Panel下UIPanel子项
     /// </summary>
-    private void ForeachPanelChild(GameObject tTemp)
+    private void ForeachPanelChild(GameObject tTemp, int addDepth)
     {
         Transform tTempTfn = tTemp.transform;
         int _mCount = tTempTfn.childCount;
@@ -166,10 +166,10 @@ public abstract class BaseUI : EventDispatcher,IzEventListener
         {
             if (tTempTfn.GetChild(i).GetComponent<UIPanel>() != null)
             {
-                tTempTfn.GetChild(i).GetComponent<UIPanel>().depth += _uiPanel.depth;
+                tTempTfn.GetChild(i).GetComponent<UIPanel>().depth += addDepth;
             }
 
-            ForeachPanelChild(tTemp.transform.GetChild(i).gameObject);
+            ForeachPanelChild(tTemp.transform.GetChild(i).gameObject, addDepth);
         }
     }
 
@@ -182,10 +182,11 @@ public abstract class BaseUI : EventDispatcher,IzEventListener
         {
             return;
         }
+        int addDepth = depthsIndex - _uiPanel.depth;
         _uiPanel.depth = depthsIndex;
         if (this.bHaveChildPanel)
         {
-            this.ForeachPanelChild(_uiObject);
+            this.ForeachPanelChild(_uiObject, addDepth);
         }
     }
 
