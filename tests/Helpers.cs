@@ -56,11 +56,13 @@ public sealed class ResourceServer : IDisposable
     readonly Process process;
     public readonly string Url;
 
-    public ResourceServer()
+    public ResourceServer() : this(Play.Repo("stubs/resource-server")) { }
+
+    internal ResourceServer(string directory)
     {
         Url = Play.NoServer();
         string port = Url.Substring(Url.LastIndexOf(':') + 1);
-        process = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 --directory " + Play.Repo("stubs/resource-server")) { RedirectStandardError = true, RedirectStandardOutput = true });
+        process = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 --directory " + directory) { RedirectStandardError = true, RedirectStandardOutput = true });
         process.BeginErrorReadLine();
         process.BeginOutputReadLine();
         for (int i = 0; i < 100; i++)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -51,6 +52,31 @@ public class HotUpdateTests
         Assert.Single(Regex.Matches(third, ">>>保存到本地:(.*)"));
         Assert.Contains(">>>保存到本地:" + server.Url + "/android/game_demo_1001/characters/prefab/hero_meinv_001", third);
         Assert.Contains("hero_meinv_001\" md5=\"43d810f392a426510f5c34ff851fd092\"", File.ReadAllText(version));
+    }
+
+    [Fact]
+    public void AFailedDownloadIsToldAsAFailureAndTriedAgainNextStart()
+    {
+        string root = Play.NewData(), data = Play.NewData();
+        foreach (string file in Directory.GetFiles(Play.Repo("stubs/resource-server"), "*", SearchOption.AllDirectories))
+        {
+            string copy = root + file.Substring(Play.Repo("stubs/resource-server").Length);
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.Copy(file, copy);
+        }
+        File.Delete(root + "/android/game_demo_1001/characters/prefab/hero_meinv_001");
+
+        string first;
+        using (ResourceServer broken = new ResourceServer(root))
+        {
+            first = Play.Run(data, broken.Url, "frames 60", "screen", "quit");
+        }
+        string second = Play.Run(data, server.Url, "frames 10", "quit");
+
+        Assert.Contains("[android] showToast(更新资源失败)", first);
+        Assert.DoesNotContain("成功更新最新资源", first);
+        Assert.DoesNotContain("ResourceUpdateView", first.Split("--- screen")[1]);
+        Assert.Equal(new[] { server.Url + "/android/game_demo_1001/characters/prefab/hero_meinv_001" }, Regex.Matches(second, ">>>保存到本地:(.*)").Select(m => m.Groups[1].Value));
     }
 }
 

@@ -4,6 +4,8 @@ using UnityEngine;
 
 public class GMApp : MonoBehaviour
 {
+	private bool resourceUpdateFailed;
+
 	private void Awake()
 	{
 		Global.Mono = this;
@@ -50,6 +52,7 @@ public class GMApp : MonoBehaviour
 							GamePublisher.Publish(11104, this, percent);
 						}, delegate(string bundleUrl)
 						{
+							this.resourceUpdateFailed = true;
 							if (currIndex < totalCount)
 							{
 								currIndex++;
@@ -82,7 +85,7 @@ public class GMApp : MonoBehaviour
 
 	private void FinishResourceUpdate()
 	{
-		Singleton<AndroidManager>.Instance.showToast("成功更新最新资源");
+		Singleton<AndroidManager>.Instance.showToast(this.resourceUpdateFailed ? "更新资源失败" : "成功更新最新资源");
 		GamePublisher.Publish(11102, this);
 		if (Singleton<EntityInfo>.Instance.ModelRootObject == null)
 		{
