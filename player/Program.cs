@@ -143,6 +143,10 @@ static class Program
 					Vector3 at = Camera.main.WorldToScreenPoint(t.position);
 					Console.WriteLine("  " + t.gameObject.name + " pos=" + V(t.localPosition) + " rot=" + V(t.localRotation.eulerAngles) + " scale=" + V(t.localScale)
 						+ " screen=(" + F(at.x) + "," + F(at.y) + ") clip=" + (ani != null && ani.Playing != null ? ani.Playing.name : "-"));
+					foreach (Transform c in t.children)
+					{
+						Console.WriteLine("    " + c.gameObject.name + " pos=" + V(c.position));
+					}
 				}
 			}
 			AudioSource audio = go.activeInHierarchy ? go.GetComponent<AudioSource>() : null;

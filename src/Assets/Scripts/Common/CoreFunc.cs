@@ -9,6 +9,7 @@ public class CoreFunc : Singleton<CoreFunc>
 		SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject2(effectUrl, effectName, delegate(GameObject tempEffect)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(tempEffect) as GameObject;
+			gameObject.transform.parent = _parent;
 			gameObject.transform.localPosition = Vector3.zero;
 			gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
 			gameObject.transform.localScale = Vector3.one;
