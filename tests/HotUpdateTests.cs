@@ -57,10 +57,10 @@ public class HotUpdateTests
     [Fact]
     public void AFailedDownloadIsToldAsAFailureAndTriedAgainNextStart()
     {
-        string root = Play.NewData(), data = Play.NewData();
-        foreach (string file in Directory.GetFiles(Play.Repo("stubs/resource-server"), "*", SearchOption.AllDirectories))
+        string served = Play.Repo("stubs/resource-server"), root = Play.NewData(), data = Play.NewData();
+        foreach (string file in Directory.GetFiles(served, "*", SearchOption.AllDirectories))
         {
-            string copy = root + file.Substring(Play.Repo("stubs/resource-server").Length);
+            string copy = root + file.Substring(served.Length);
             Directory.CreateDirectory(Path.GetDirectoryName(copy));
             File.Copy(file, copy);
         }
