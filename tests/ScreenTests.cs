@@ -43,7 +43,6 @@ public class ScreenTests
     {
         string[] s = Run(Game.Append("screen").Append("frames 60").Append("twodrag 400 0").Append("screen").ToArray());
 
-        Assert.Contains("  Model_00001 pos=(0,0,0) rot=(0,0,0) scale=(1,1,1)", s[1]);
         Assert.Contains("  Model_00001 pos=(0,0,0) rot=(0,0,0) scale=(1,1,1) screen=(640,297.65) clip=-\n    effect0_model_appear(Clone) pos=(0,0,0)", s[1]);
         Assert.Contains("ARActionTypeView(Clone) panel", s[1]);
         Assert.DoesNotContain("effect0_model_appear", s[2]);
