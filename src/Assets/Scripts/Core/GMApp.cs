@@ -43,20 +43,20 @@ public class GMApp : MonoBehaviour
 				{
 					Dictionary<string, string> listDownloadResource = Singleton<VersionFileMgr>.Instance.GetNeewDownloadResourceList();
 					int totalCount = listDownloadResource.Count;
-					GamePublisher.Publish(11101, this, totalCount);
+					GamePublisher.Publish(EventConst.RESOURCE_UPDATE_VIEW_SHOW, this, totalCount);
 					int currIndex = 1;
 					foreach (KeyValuePair<string, string> keyValuePair in listDownloadResource)
 					{
 						SingletonMonoRes<RedyResLoad>.Instance.DownloadRes(Singleton<ResPathMgr>.Instance.GetServerPath(string.Empty, keyValuePair.Key), delegate(string bundleUrl, float percent)
 						{
-							GamePublisher.Publish(11104, this, percent);
+							GamePublisher.Publish(EventConst.RESOURCE_UPDATE_PROGRESS, this, percent);
 						}, delegate(string bundleUrl)
 						{
 							this.resourceUpdateFailed = true;
 							if (currIndex < totalCount)
 							{
 								currIndex++;
-								GamePublisher.Publish(11103, this, currIndex);
+								GamePublisher.Publish(EventConst.RESOURCE_UPDATE_INDEX, this, currIndex);
 							}
 							else
 							{
@@ -68,7 +68,7 @@ public class GMApp : MonoBehaviour
 							if (currIndex < totalCount)
 							{
 								currIndex++;
-								GamePublisher.Publish(11103, this, currIndex);
+								GamePublisher.Publish(EventConst.RESOURCE_UPDATE_INDEX, this, currIndex);
 							}
 							else
 							{
@@ -86,7 +86,7 @@ public class GMApp : MonoBehaviour
 	private void FinishResourceUpdate()
 	{
 		Singleton<AndroidManager>.Instance.showToast(this.resourceUpdateFailed ? "更新资源失败" : "成功更新最新资源");
-		GamePublisher.Publish(11102, this);
+		GamePublisher.Publish(EventConst.RESOURCE_UPDATE_VIEW_EXIT, this);
 		if (Singleton<EntityInfo>.Instance.ModelRootObject == null)
 		{
 			this.InitModelMgr();
@@ -112,8 +112,8 @@ public class GMApp : MonoBehaviour
 	private void InitManager()
 	{
 		ModuleController.Instance.Start();
-		GamePublisher.Publish(13001, this);
-		GamePublisher.Publish(13014, this);
+		GamePublisher.Publish(EventConst.ARUI_MAIN_VIEW_SHOW, this);
+		GamePublisher.Publish(EventConst.ARUI_SCENE_MENU_VIEW_SHOW, this);
 		Logger.Log(">>>InitManager");
 	}
 }

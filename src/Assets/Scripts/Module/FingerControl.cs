@@ -62,7 +62,7 @@ public class FingerControl : MonoBehaviour
 		if (!Singleton<RuntimeInfo>.Instance.isCancleFinger)
 		{
 			Singleton<RuntimeInfo>.Instance.isUIHide = !Singleton<RuntimeInfo>.Instance.isUIHide;
-			GamePublisher.Publish(13009, this);
+			GamePublisher.Publish(EventConst.ARUI_ALL_HIDE, this);
 		}
 	}
 

@@ -67,7 +67,7 @@ public class ModelControl : Singleton<ModelControl>
 				UnityEngine.Object.Destroy(this.objDic[modelSelecting.name]);
 				this.objDic.Remove(modelSelecting.name);
 				Singleton<EntityInfo>.Instance.ModelSelecting = null;
-				GamePublisher.Publish(13007, this);
+				GamePublisher.Publish(EventConst.ARUI_ACTION_LIST_VIEW_EXIT, this);
 			}
 		}
 		else

@@ -38,7 +38,7 @@ public class ARActionItemView : BaseUI {
 		if (!string.IsNullOrEmpty (aniName)) {
 			if(aniName == "Circle_Action"){
 				Logger.Log(">>>Circle Action ...");
-				GamePublisher.Publish(13008,this);
+				GamePublisher.Publish(EventConst.ARUI_ACTION_LIST_CIRCLE,this);
 			}else{
 				Singleton<EntityInfo>.Instance.ModelRootObject.SendMessage("PlayAni",aniName);
 			}

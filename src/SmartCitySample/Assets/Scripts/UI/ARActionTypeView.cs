@@ -35,16 +35,16 @@ public class ARActionTypeView : BaseUI {
 	//===============EVENT=================
 	private void OnSprPoseClick(GameObject go){
 		Logger.Log("OnSprPoseClick ...");
-		GamePublisher.Publish(13005,this,ActionTypeEnum.Pose);
+		GamePublisher.Publish(EventConst.ARUI_ACTION_TYPE_SELECT,this,ActionTypeEnum.Pose);
 	}
 	
 	private void OnSprActionClick(GameObject go){
 		Logger.Log("OnSprActionClick ...");
-		GamePublisher.Publish(13005,this,ActionTypeEnum.Action);
+		GamePublisher.Publish(EventConst.ARUI_ACTION_TYPE_SELECT,this,ActionTypeEnum.Action);
 	}
 	
 	private void OnSprAniClick(GameObject go){
 		Logger.Log("OnSprAniClick ...");
-		GamePublisher.Publish(13005,this,ActionTypeEnum.Ani);
+		GamePublisher.Publish(EventConst.ARUI_ACTION_TYPE_SELECT,this,ActionTypeEnum.Ani);
 	}
 }

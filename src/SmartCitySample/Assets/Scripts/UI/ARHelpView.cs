@@ -23,7 +23,7 @@ public class ARHelpView : BaseUI {
 	}
 
 	private void OnSprTopClick(GameObject go){
-		GamePublisher.Publish (13013, this);
+		GamePublisher.Publish (EventConst.ARUI_HELP_VIEW_EXIT, this);
 	}
 
 }

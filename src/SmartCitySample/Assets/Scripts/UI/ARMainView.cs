@@ -96,13 +96,13 @@ public class ARMainView : BaseUI {
 		if(!Singleton<RuntimeInfo>.Instance.isRecordVideo){
 			Singleton<RuntimeInfo>.Instance.isRecordVideo = true;
 			Singleton<RuntimeInfo>.Instance.isUIHide = true;
-			GamePublisher.Publish(13009,this);
+			GamePublisher.Publish(EventConst.ARUI_ALL_HIDE,this);
 			PlayHongDianAni();
 			Everyplay.StartRecording();
 		}else{
 			Singleton<RuntimeInfo>.Instance.isRecordVideo = false;
 			Singleton<RuntimeInfo>.Instance.isUIHide = false;
-			GamePublisher.Publish(13009,this);
+			GamePublisher.Publish(EventConst.ARUI_ALL_HIDE,this);
 			StopHongDianAni();
 			Everyplay.StopRecording();
 			SaveScreenVideo();
@@ -110,11 +110,11 @@ public class ARMainView : BaseUI {
 	}
 	
 	private void OnSprHelpClick(GameObject go){
-		GamePublisher.Publish (13012, this);
+		GamePublisher.Publish (EventConst.ARUI_HELP_VIEW_SHOW, this);
 	}
 
 	private void OnSprTakePictureClick(GameObject go){
-		GamePublisher.Publish (13010, this);
+		GamePublisher.Publish (EventConst.ARUI_SHARE_VIEW_SHOW, this);
 	}
 
 

@@ -39,8 +39,8 @@ public class ARSceneItemView : BaseUI {
 
 	//===============EVENT=================
 	private void onSelfClick(GameObject go){
-		GamePublisher.Publish (13020,this,sceneId);
-		GamePublisher.Publish (13018,this);
+		GamePublisher.Publish (EventConst.ARUI_SCENE_ENTER,this,sceneId);
+		GamePublisher.Publish (EventConst.ARUI_SCENE_LIST_VIEW_EXIT,this);
 	}
 
 }

@@ -32,7 +32,7 @@ public class ARSceneListView : BaseUI {
 	}
 
 	private void OnSprBgClick(GameObject go){
-		GamePublisher.Publish (13018, this);
+		GamePublisher.Publish (EventConst.ARUI_SCENE_LIST_VIEW_EXIT, this);
 	}
 
 	public void UpdateType(SceneTypeEnum _type){
