@@ -24,78 +24,78 @@ public class ARUIController : BaseController
     {
         base.AddEvent();
 
-        RegistListener((int)EventConst.ARUI_MAIN_VIEW_SHOW);
-        RegistListener((int)EventConst.ARUI_MAIN_VIEW_EXIT);
+        RegistListener(EventConst.ARUI_MAIN_VIEW_SHOW);
+        RegistListener(EventConst.ARUI_MAIN_VIEW_EXIT);
 
-        RegistListener((int)EventConst.ARUI_ACTION_TYPE_VIEW_SHOW);
-        RegistListener((int)EventConst.ARUI_ACTION_TYPE_VIEW_EXIT);
+        RegistListener(EventConst.ARUI_ACTION_TYPE_VIEW_SHOW);
+        RegistListener(EventConst.ARUI_ACTION_TYPE_VIEW_EXIT);
 
-        RegistListener((int)EventConst.ARUI_ACTION_LIST_VIEW_SHOW);
-        RegistListener((int)EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
-        RegistListener((int)EventConst.ARUI_ACTION_TYPE_SELECT);
-        RegistListener((int)EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
-        RegistListener((int)EventConst.ARUI_ACTION_LIST_CIRCLE);
+        RegistListener(EventConst.ARUI_ACTION_LIST_VIEW_SHOW);
+        RegistListener(EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
+        RegistListener(EventConst.ARUI_ACTION_TYPE_SELECT);
+        RegistListener(EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
+        RegistListener(EventConst.ARUI_ACTION_LIST_CIRCLE);
 
-        RegistListener((int)EventConst.ARUI_ALL_HIDE);
+        RegistListener(EventConst.ARUI_ALL_HIDE);
 
-        RegistListener((int)EventConst.ARUI_SHARE_VIEW_SHOW);
-        RegistListener((int)EventConst.ARUI_SHARE_VIEW_EXIT);
+        RegistListener(EventConst.ARUI_SHARE_VIEW_SHOW);
+        RegistListener(EventConst.ARUI_SHARE_VIEW_EXIT);
 
-        RegistListener((int)EventConst.ARUI_HELP_VIEW_SHOW);
-        RegistListener((int)EventConst.ARUI_HELP_VIEW_EXIT);
+        RegistListener(EventConst.ARUI_HELP_VIEW_SHOW);
+        RegistListener(EventConst.ARUI_HELP_VIEW_EXIT);
 
-        RegistListener((int)EventConst.ARUI_SCENE_MENU_VIEW_SHOW);
-        RegistListener((int)EventConst.ARUI_SCENE_MENU_VIEW_EXIT);
-        RegistListener((int)EventConst.ARUI_SCENE_MENU_VIEW_HIDE);
+        RegistListener(EventConst.ARUI_SCENE_MENU_VIEW_SHOW);
+        RegistListener(EventConst.ARUI_SCENE_MENU_VIEW_EXIT);
+        RegistListener(EventConst.ARUI_SCENE_MENU_VIEW_HIDE);
 
-        RegistListener((int)EventConst.ARUI_SCENE_LIST_VIEW_SHOW);
-        RegistListener((int)EventConst.ARUI_SCENE_LIST_VIEW_EXIT);
-        RegistListener((int)EventConst.ARUI_SCENE_LIST_VIEW_HIDE);
+        RegistListener(EventConst.ARUI_SCENE_LIST_VIEW_SHOW);
+        RegistListener(EventConst.ARUI_SCENE_LIST_VIEW_EXIT);
+        RegistListener(EventConst.ARUI_SCENE_LIST_VIEW_HIDE);
 
-        RegistListener((int)EventConst.ARUI_SCENE_ENTER);
+        RegistListener(EventConst.ARUI_SCENE_ENTER);
 
-        RegistListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_SHOW);
-        RegistListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_EXIT);
-        RegistListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_HIDE);
+        RegistListener(EventConst.ARUI_FURNITURE_LIST_VIEW_SHOW);
+        RegistListener(EventConst.ARUI_FURNITURE_LIST_VIEW_EXIT);
+        RegistListener(EventConst.ARUI_FURNITURE_LIST_VIEW_HIDE);
     }
 
     public override void RemoveEvent()
     {
         base.RemoveEvent();
 
-        RemoveListener((int)EventConst.ARUI_MAIN_VIEW_SHOW);
-        RemoveListener((int)EventConst.ARUI_MAIN_VIEW_EXIT);
+        RemoveListener(EventConst.ARUI_MAIN_VIEW_SHOW);
+        RemoveListener(EventConst.ARUI_MAIN_VIEW_EXIT);
 
-        RemoveListener((int)EventConst.ARUI_ACTION_TYPE_VIEW_SHOW);
-        RemoveListener((int)EventConst.ARUI_ACTION_TYPE_VIEW_EXIT);
+        RemoveListener(EventConst.ARUI_ACTION_TYPE_VIEW_SHOW);
+        RemoveListener(EventConst.ARUI_ACTION_TYPE_VIEW_EXIT);
 
-        RemoveListener((int)EventConst.ARUI_ACTION_LIST_VIEW_SHOW);
-        RemoveListener((int)EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
-        RemoveListener((int)EventConst.ARUI_ACTION_TYPE_SELECT);
-        RemoveListener((int)EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
-        RemoveListener((int)EventConst.ARUI_ACTION_LIST_CIRCLE);
+        RemoveListener(EventConst.ARUI_ACTION_LIST_VIEW_SHOW);
+        RemoveListener(EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
+        RemoveListener(EventConst.ARUI_ACTION_TYPE_SELECT);
+        RemoveListener(EventConst.ARUI_ACTION_LIST_VIEW_EXIT);
+        RemoveListener(EventConst.ARUI_ACTION_LIST_CIRCLE);
 
-        RemoveListener((int)EventConst.ARUI_ALL_HIDE);
+        RemoveListener(EventConst.ARUI_ALL_HIDE);
 
-        RemoveListener((int)EventConst.ARUI_SHARE_VIEW_SHOW);
-        RemoveListener((int)EventConst.ARUI_SHARE_VIEW_EXIT);
+        RemoveListener(EventConst.ARUI_SHARE_VIEW_SHOW);
+        RemoveListener(EventConst.ARUI_SHARE_VIEW_EXIT);
 
-        RemoveListener((int)EventConst.ARUI_HELP_VIEW_SHOW);
-        RemoveListener((int)EventConst.ARUI_HELP_VIEW_EXIT);
+        RemoveListener(EventConst.ARUI_HELP_VIEW_SHOW);
+        RemoveListener(EventConst.ARUI_HELP_VIEW_EXIT);
 
-        RemoveListener((int)EventConst.ARUI_SCENE_MENU_VIEW_SHOW);
-        RemoveListener((int)EventConst.ARUI_SCENE_MENU_VIEW_EXIT);
-        RemoveListener((int)EventConst.ARUI_SCENE_MENU_VIEW_HIDE);
+        RemoveListener(EventConst.ARUI_SCENE_MENU_VIEW_SHOW);
+        RemoveListener(EventConst.ARUI_SCENE_MENU_VIEW_EXIT);
+        RemoveListener(EventConst.ARUI_SCENE_MENU_VIEW_HIDE);
 
-        RemoveListener((int)EventConst.ARUI_SCENE_LIST_VIEW_SHOW);
-        RemoveListener((int)EventConst.ARUI_SCENE_LIST_VIEW_EXIT);
-        RemoveListener((int)EventConst.ARUI_SCENE_LIST_VIEW_HIDE);
+        RemoveListener(EventConst.ARUI_SCENE_LIST_VIEW_SHOW);
+        RemoveListener(EventConst.ARUI_SCENE_LIST_VIEW_EXIT);
+        RemoveListener(EventConst.ARUI_SCENE_LIST_VIEW_HIDE);
 
-        RemoveListener((int)EventConst.ARUI_SCENE_ENTER);
+        RemoveListener(EventConst.ARUI_SCENE_ENTER);
 
-        RemoveListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_SHOW);
-        RemoveListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_EXIT);
-        RemoveListener((int)EventConst.ARUI_FURNITURE_LIST_VIEW_HIDE);
+        RemoveListener(EventConst.ARUI_FURNITURE_LIST_VIEW_SHOW);
+        RemoveListener(EventConst.ARUI_FURNITURE_LIST_VIEW_EXIT);
+        RemoveListener(EventConst.ARUI_FURNITURE_LIST_VIEW_HIDE);
     }
 
     public override void ProcessEvent(GameEvent evt)
@@ -104,117 +104,117 @@ public class ARUIController : BaseController
 
         switch (evt.Type)
         {
-            case (int)EventConst.ARUI_MAIN_VIEW_SHOW:
+            case EventConst.ARUI_MAIN_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARMainView();
                 }
                 break;
-            case (int)EventConst.ARUI_MAIN_VIEW_EXIT:
+            case EventConst.ARUI_MAIN_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARMainView();
                 }
                 break;
-            case (int)EventConst.ARUI_ACTION_TYPE_VIEW_SHOW:
+            case EventConst.ARUI_ACTION_TYPE_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARActionTypeView();
                 }
                 break;
-            case (int)EventConst.ARUI_ACTION_TYPE_VIEW_EXIT:
+            case EventConst.ARUI_ACTION_TYPE_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARActionTypeView();
                 }
                 break;
-            case (int)EventConst.ARUI_ACTION_LIST_VIEW_SHOW:
+            case EventConst.ARUI_ACTION_LIST_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARActionListView();
                 }
                 break;
-            case (int)EventConst.ARUI_ACTION_LIST_VIEW_EXIT:
+            case EventConst.ARUI_ACTION_LIST_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARActionListView();
                 }
                 break;
-            case (int)EventConst.ARUI_ACTION_TYPE_SELECT:
+            case EventConst.ARUI_ACTION_TYPE_SELECT:
                 {
                     _ARUIModule.UpdateActionListView((ActionTypeEnum)evt.ParamObj);
                 }
                 break;
-            case (int)EventConst.ARUI_ACTION_LIST_CIRCLE:
+            case EventConst.ARUI_ACTION_LIST_CIRCLE:
                 {
                     _ARUIModule.PlayCircleAction();
                 }
                 break;
-            case (int)EventConst.ARUI_ALL_HIDE:
+            case EventConst.ARUI_ALL_HIDE:
                 {
                     _ARUIModule.HideAll();
                 }
                 break;
-            case (int)EventConst.ARUI_SHARE_VIEW_SHOW:
+            case EventConst.ARUI_SHARE_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARShareView();
                 }
                 break;
-            case (int)EventConst.ARUI_SHARE_VIEW_EXIT:
+            case EventConst.ARUI_SHARE_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARShareView();
                 }
                 break;
-            case (int)EventConst.ARUI_HELP_VIEW_SHOW:
+            case EventConst.ARUI_HELP_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARHelpView();
                 }
                 break;
-            case (int)EventConst.ARUI_HELP_VIEW_EXIT:
+            case EventConst.ARUI_HELP_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARHelpView();
                 }
                 break;
-            case (int)EventConst.ARUI_SCENE_MENU_VIEW_SHOW:
+            case EventConst.ARUI_SCENE_MENU_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARSceneMenuView();
                 }
                 break;
-            case (int)EventConst.ARUI_SCENE_MENU_VIEW_EXIT:
+            case EventConst.ARUI_SCENE_MENU_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARSceneMenuView();
                 }
                 break;
-            case (int)EventConst.ARUI_SCENE_MENU_VIEW_HIDE:
+            case EventConst.ARUI_SCENE_MENU_VIEW_HIDE:
                 {
                     _ARUIModule.HideARSceneMenuView((bool)evt.ParamObj);
                 }
                 break;
-            case (int)EventConst.ARUI_SCENE_LIST_VIEW_SHOW:
+            case EventConst.ARUI_SCENE_LIST_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARSceneListView((SceneTypeEnum)evt.ParamObj);
                 }
                 break;
-            case (int)EventConst.ARUI_SCENE_LIST_VIEW_EXIT:
+            case EventConst.ARUI_SCENE_LIST_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARSceneListView();
                 }
                 break;
-            case (int)EventConst.ARUI_SCENE_LIST_VIEW_HIDE:
+            case EventConst.ARUI_SCENE_LIST_VIEW_HIDE:
                 {
                     _ARUIModule.HideARSceneListView((bool)evt.ParamObj);
                 }
                 break;
-            case (int)EventConst.ARUI_SCENE_ENTER:
+            case EventConst.ARUI_SCENE_ENTER:
                 {
                     _ARUIModule.EnterScene((int)evt.ParamObj);
                 }
                 break;
-            case (int)EventConst.ARUI_FURNITURE_LIST_VIEW_SHOW:
+            case EventConst.ARUI_FURNITURE_LIST_VIEW_SHOW:
                 {
                     _ARUIModule.ShowARFurnitureListView();
                 }
                 break;
-            case (int)EventConst.ARUI_FURNITURE_LIST_VIEW_EXIT:
+            case EventConst.ARUI_FURNITURE_LIST_VIEW_EXIT:
                 {
                     _ARUIModule.DestroyARFurnitureListView();
                 }
                 break;
-            case (int)EventConst.ARUI_FURNITURE_LIST_VIEW_HIDE:
+            case EventConst.ARUI_FURNITURE_LIST_VIEW_HIDE:
                 {
                     _ARUIModule.HideARFurnitureListView((bool)evt.ParamObj);
                 }

@@ -358,7 +358,7 @@ public class ARUIModule : BaseModule
     //进入游戏世界
     void EnterGame()
     {
-        GamePublisher.Publish((int)EventConst.ARUI_ACTION_TYPE_VIEW_SHOW, this);
+        GamePublisher.Publish(EventConst.ARUI_ACTION_TYPE_VIEW_SHOW, this);
 
         string resPath = Singleton<ResPathMgr>.Instance.GetResPathAuto(ResourceSceneType.Game_Demo_1001_Character, URLConst.MODEL_MEINV);
         Singleton<ModelControl>.Instance.AddModel(resPath, URLConst.MODEL_MEINV, () =>
@@ -372,7 +372,7 @@ public class ARUIModule : BaseModule
     //退出游戏世界
     void ExitGame()
     {
-        GamePublisher.Publish((int)EventConst.ARUI_ACTION_TYPE_VIEW_EXIT, this);
+        GamePublisher.Publish(EventConst.ARUI_ACTION_TYPE_VIEW_EXIT, this);
         //释放模型
         Singleton<ModelControl>.Instance.DelModel();
         //关闭音效
@@ -384,7 +384,7 @@ public class ARUIModule : BaseModule
     //进入商城
     void EnterShop()
     {
-        GamePublisher.Publish((int)EventConst.ARUI_FURNITURE_LIST_VIEW_SHOW, this);
+        GamePublisher.Publish(EventConst.ARUI_FURNITURE_LIST_VIEW_SHOW, this);
 
         //子场景类型接口
         Singleton<EntityInfo>.Instance.ModelRootObject.SendMessage("UpdateSceneType", SceneTypeEnum.Shop);
@@ -398,7 +398,7 @@ public class ARUIModule : BaseModule
         //清除商店场景家具
         Singleton<ModelControl>.Instance.DelAllModel();
 
-        GamePublisher.Publish((int)EventConst.ARUI_FURNITURE_LIST_VIEW_EXIT, this);
+        GamePublisher.Publish(EventConst.ARUI_FURNITURE_LIST_VIEW_EXIT, this);
     }
     #endregion
 }

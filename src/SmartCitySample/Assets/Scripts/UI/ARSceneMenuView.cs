@@ -36,12 +36,12 @@ public class ARSceneMenuView : BaseUI
     private void OnSprGameClick(GameObject go)
     {
         Debug.Log(">>>OnSprGameClick");
-        GamePublisher.Publish((int)EventConst.ARUI_SCENE_LIST_VIEW_SHOW, this, SceneTypeEnum.Game);
+        GamePublisher.Publish(EventConst.ARUI_SCENE_LIST_VIEW_SHOW, this, SceneTypeEnum.Game);
     }
 
     private void OnSprFurnitureClick(GameObject go)
     {
         Debug.Log(">>>OnSprFurnitureClick");
-         GamePublisher.Publish((int)EventConst.ARUI_SCENE_LIST_VIEW_SHOW, this, SceneTypeEnum.Shop);
+         GamePublisher.Publish(EventConst.ARUI_SCENE_LIST_VIEW_SHOW, this, SceneTypeEnum.Shop);
     }
 }

@@ -49,7 +49,7 @@ public class ARShareView : BaseUI
     private void OnSprCloseClick(GameObject go)
     {
         Logger.Log(">>>OnSprCloseClick ...");
-        GamePublisher.Publish((int)EventConst.ARUI_SHARE_VIEW_EXIT,this );
+        GamePublisher.Publish(EventConst.ARUI_SHARE_VIEW_EXIT,this );
     }
 
     private void OnSprShareClick(GameObject go)

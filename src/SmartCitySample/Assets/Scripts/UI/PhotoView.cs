@@ -46,7 +46,7 @@ public class PhotoView : BaseUI
 
     private void OnBtnCloseClick(GameObject go)
     {
-		GamePublisher.Publish((int)EventConst.PHOTO_VIEW_EXIT,this);    
+		GamePublisher.Publish(EventConst.PHOTO_VIEW_EXIT,this);    
     }
 
     private void OnBtnShare2Click(GameObject go)
