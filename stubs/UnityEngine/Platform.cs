@@ -57,11 +57,9 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.WriteLine("[error] " + message); }
 	}
 
-	public sealed class GUILayoutOption { }
-
 	public static class GUILayout
 	{
-		public static void Label(string text, params GUILayoutOption[] options) { Engine.gui.Add(text); }
+		public static void Label(string text) { Engine.gui.Add(text); }
 	}
 
 	public sealed class WaitForSeconds

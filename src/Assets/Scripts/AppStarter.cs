@@ -17,7 +17,7 @@ public class AppStarter : MonoBehaviour
 
 	private void Start()
 	{
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		QualitySettings.vSyncCount = 0;
 		Application.targetFrameRate = 30;
 		this.lastInterval = Time.realtimeSinceStartup;
@@ -47,7 +47,7 @@ public class AppStarter : MonoBehaviour
 
 	private void OnGUI()
 	{
-		GUILayout.Label(">>>> FPS:" + this.fps.ToString("f2"), new GUILayoutOption[0]);
+		GUILayout.Label(">>>> FPS:" + this.fps.ToString("f2"));
 	}
 
 	private void SetupFPS()
@@ -56,7 +56,7 @@ public class AppStarter : MonoBehaviour
 		this.timeNow = Time.realtimeSinceStartup;
 		if (this.timeNow > this.lastInterval + this.updateInterval)
 		{
-			this.fps = (float)this.frames / (this.timeNow - this.lastInterval);
+			this.fps = this.frames / (this.timeNow - this.lastInterval);
 			this.frames = 0;
 			this.lastInterval = this.timeNow;
 		}

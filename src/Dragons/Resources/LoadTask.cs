@@ -95,7 +95,7 @@ class LoadTask
                 else
                 {
                     UnityEngine.Debug.Log(">>>本地加载:" + bundleUrl);
-                    resObj.assetBundle = UnityEngine.Object.Instantiate(www.assetBundle) as AssetBundle;//反序列化生成AssetBundle
+                    resObj.assetBundle = UnityEngine.Object.Instantiate(www.assetBundle);//反序列化生成AssetBundle
                 }
                 _hasException = false;
             }

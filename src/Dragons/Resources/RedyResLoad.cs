@@ -71,7 +71,7 @@ public class RedyResLoad : SingletonMonoRes<RedyResLoad>
             resObj = resourceObjectPool.Get(assetBundleUrl);
             if (resObj == null)
             {
-                resObj = new ResourceObject(assetBundleUrl, type, assetName, onFinished); ;
+                resObj = new ResourceObject(assetBundleUrl, type, assetName, onFinished);
                 resourceObjectPool.Add(resObj);
                 this.loadTaskMgr.CreateTask(resObj, isRemote, assetName, onFailed, onLoading, onLoadFailed, onLoadFinished);
             }

@@ -60,11 +60,9 @@ class ResourceAssetObject
     public void InvokeCallback()
     {
         //遍历,触发
-        Delegate rd;
         foreach (var c in finish_Callbacks.Values)
         {
-            rd = c as Delegate;
-            InvokeCallback(rd);
+            InvokeCallback(c);
         }
         finish_Callbacks.Clear();
     }

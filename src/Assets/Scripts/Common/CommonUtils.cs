@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -34,13 +33,5 @@ public class CommonUtils
 	{
 		GameObject found = GetGameObjectByName(name, root);
 		return found == null ? null : found.GetComponent<T>();
-	}
-
-	/// <summary>
-	/// 当前时间戳，单位：秒
-	/// </summary>
-	public static long GetUnixTime()
-	{
-		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 	}
 }

@@ -8,10 +8,10 @@ public class CoreFunc : Singleton<CoreFunc>
 		string effectUrl = Singleton<ResPathMgr>.Instance.GetResPathAuto("/Game_Demo_1001/effect/prefab", effectName);
 		SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject2(effectUrl, effectName, delegate(GameObject tempEffect)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(tempEffect) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(tempEffect);
 			gameObject.transform.parent = _parent;
 			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+			gameObject.transform.localRotation = Quaternion.identity;
 			gameObject.transform.localScale = Vector3.one;
 			gameObject.AddComponent<DestroySelfEffect>();
 		}, delegate()

@@ -33,9 +33,9 @@ public class ModelControl : Singleton<ModelControl>
 			if (_url.ToLower().Contains("hero"))
 			{
 				gameObject.transform.localPosition = Vector3.zero;
-				gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+				gameObject.transform.localRotation = Quaternion.identity;
 				this.initPosVec = Vector3.zero;
-				this.initQuat = Quaternion.Euler(0f, 0f, 0f);
+				this.initQuat = Quaternion.identity;
 			}
 			else if (_url.ToLower().Contains("furniture"))
 			{
@@ -97,7 +97,6 @@ public class ModelControl : Singleton<ModelControl>
 
 	private string GenerateName()
 	{
-		string str = CommonUtils.GetUnixTime().ToString();
 		this.modelIndex++;
 		return "Model_" + this.modelIndex.ToString("D5");
 	}

@@ -125,7 +125,6 @@ class ResourceObjectPool
     private int GetUnixTime()
     {
         DateTime d = DateTime.Now;
-        int num = (int)((d.ToUniversalTime().Ticks - 621355968000000000L) / 10000000L);
-        return num;
+        return (int)((d.ToUniversalTime().Ticks - 621355968000000000L) / 10000000L);
     }
 }

@@ -240,8 +240,7 @@ public class VersionFileMgr : Singleton<VersionFileMgr>
         {
             for (int a = 0; a < Elem.Count; a++)
             {
-                var get = Elem[a];
-                SecurityElement SEGet = get as SecurityElement;
+                SecurityElement SEGet = Elem[a] as SecurityElement;
                 string path = SEGet.Attribute("path");
                 string md5 = SEGet.Attribute("md5");
                 resInfos[path] = md5;

@@ -74,7 +74,7 @@ public class ARActionListView : BaseUI {
 			ARActionItemView circleActionView = new ARActionItemView(URLConst.AR_ACTION_ITEM_VIEW,"Circle_Action");
 			circleActionView.SetParent(_ActionList.transform);
 			circleActionView.SetName("循环");
-			circleActionView.UiObject.transform.localPosition = new Vector3(0,0,0);
+			circleActionView.UiObject.transform.localPosition = Vector3.zero;
 			circleActionView.Show();
 			actionItemList.Add(index,circleActionView);
 

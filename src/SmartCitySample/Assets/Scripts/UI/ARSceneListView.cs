@@ -48,7 +48,7 @@ public class ARSceneListView : BaseUI {
 			}
 			ARSceneItemView view = new ARSceneItemView(URLConst.AR_SCENE_ITEM_VIEW,index);
 			view.SetParent(_SceneList.transform);
-			view.UiObject.transform.localPosition = new Vector3(0,0,0);
+			view.UiObject.transform.localPosition = Vector3.zero;
 			view.Show();
 			sceneItemViewDic.Add(index,view);
 			_UIScrollView.ResetPosition ();

@@ -63,7 +63,7 @@ public class TestController : BaseController
                 Logger.Log(">>>ANI_BUTTON_LIST_VIEW_SHOW");
                 List<string> aniList=evt.ParamObj as List<string>;
                 Logger.Log(">>>aniList:"+aniList[0]);
-                 this._TestModule.ShowAniButtonListView(evt.ParamObj as List<String>);
+                 this._TestModule.ShowAniButtonListView(aniList);
                 break;
             case EventConst.ANI_BUTTON_LIST_VIEW_EXIT:
                 this._TestModule.DestroyAniButtonListView();
