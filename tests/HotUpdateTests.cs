@@ -94,12 +94,12 @@ public class AssetLoadingTests
         List<object> got = new List<object>();
         Action failed = () => got.Add("failed");
 
-        SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject2(url, "Box", (GameObject go) => got.Add(go.name), failed);
+        SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject(url, "Box", (GameObject go) => got.Add(go.name), failed);
         Scene.Frames(3);
         File.Delete(bundle);
         SingletonMonoRes<RedyResLoad>.Instance.ReqTexture(url, "logo", (Texture t) => got.Add(t.width + "x" + t.height), failed);
         Scene.Frames(3);
-        SingletonMonoRes<RedyResLoad>.Instance.ReqAudio2(url, "beep", (AudioClip clip) => got.Add(clip.name), failed);
+        SingletonMonoRes<RedyResLoad>.Instance.ReqAudio(url, "beep", (AudioClip clip) => got.Add(clip.name), failed);
         Scene.Frames(3);
         SingletonMonoRes<RedyResLoad>.Instance.ReqText(url, "notes", (string text) => got.Add(text), failed);
         Scene.Frames(3);
@@ -116,7 +116,7 @@ public class AssetLoadingTests
         new GameObject("App").AddComponent<RedyResLoad>();
         int failures = 0, loaded = 0;
 
-        SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject2("file://" + data + "/missing", "Missing", (GameObject go) => loaded++, () => failures++);
+        SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject("file://" + data + "/missing", "Missing", (GameObject go) => loaded++, () => failures++);
         Scene.Frames(4);
         int afterFour = failures;
         Scene.Frames(10);

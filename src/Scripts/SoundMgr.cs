@@ -24,14 +24,14 @@ public class SoundMgr : MonoBehaviour
     {
         string sndUrl = Singleton<ResPathMgr>.Instance.GetResPathAuto(ResourceSceneType.Game_Demo_1001_Sound, "ani_dance30");
 
-        SingletonMonoRes<RedyResLoad>.Instance.ReqAudio2(sndUrl, "ani_dance30",
+        SingletonMonoRes<RedyResLoad>.Instance.ReqAudio(sndUrl, "ani_dance30",
            (AudioClip tempAudio) =>
            {
                audioSource.PlayOneShot(tempAudio);
            },
            () =>
            {
-               Logger.LogError(">>>ReqAudio2 失败：" + sndUrl);
+               Logger.LogError(">>>ReqAudio 失败：" + sndUrl);
            }
         );
     }

@@ -165,9 +165,9 @@ public class RedyResLoad : SingletonMonoRes<RedyResLoad>
         ReqResource(assetBundleUrl, false, ResourceAssetType.GameObject, assetName, onFinished, onFailed, onLoading, onLoadFailed, onLoadFinished);
     }
 
-    public void ReqGameObject2(string assetBundleUrl, string assetName, Delegate onFinished, Delegate onFailed)
+    public void ReqGameObject(string assetBundleUrl, string assetName, Delegate onFinished, Delegate onFailed)
     {
-        Debug.Log(">>>ReqGameObject2 assetBundleUrl:" + assetBundleUrl + ",assetName:" + assetName);
+        Debug.Log(">>>ReqGameObject assetBundleUrl:" + assetBundleUrl + ",assetName:" + assetName);
         ReqResource(assetBundleUrl, false, ResourceAssetType.GameObject, assetName, onFinished, onFailed);
     }
 
@@ -186,7 +186,7 @@ public class RedyResLoad : SingletonMonoRes<RedyResLoad>
         ReqResource(assetBundleUrl, false, ResourceAssetType.Audio, assetName, onFinished, onFailed, onLoading, onLoadFailed, onLoadFinished);
     }
 
-    public void ReqAudio2(string assetBundleUrl, string assetName, Delegate onFinished, Delegate onFailed)
+    public void ReqAudio(string assetBundleUrl, string assetName, Delegate onFinished, Delegate onFailed)
     {
         ReqResource(assetBundleUrl, false, ResourceAssetType.Audio, assetName, onFinished, onFailed);
     }

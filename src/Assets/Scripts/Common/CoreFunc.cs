@@ -6,7 +6,7 @@ public class CoreFunc : Singleton<CoreFunc>
 	public void PlaySpecialEffect(string effectName, Transform _parent)
 	{
 		string effectUrl = Singleton<ResPathMgr>.Instance.GetResPathAuto("/Game_Demo_1001/effect/prefab", effectName);
-		SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject2(effectUrl, effectName, delegate(GameObject tempEffect)
+		SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject(effectUrl, effectName, delegate(GameObject tempEffect)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(tempEffect);
 			gameObject.transform.parent = _parent;
@@ -16,7 +16,7 @@ public class CoreFunc : Singleton<CoreFunc>
 			gameObject.AddComponent<DestroySelfEffect>();
 		}, delegate()
 		{
-			Logger.LogError(">>>ReqGameObject2 Error:" + effectUrl);
+			Logger.LogError(">>>ReqGameObject Error:" + effectUrl);
 		});
 	}
 }

@@ -96,7 +96,7 @@ public class GMApp : MonoBehaviour
 	private void InitModelMgr()
 	{
 		string resPathAuto = Singleton<ResPathMgr>.Instance.GetResPathAuto("/Common_Resource/model/prefab", URLConst.MODEL_ROOT);
-		SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject2(resPathAuto, URLConst.MODEL_ROOT, delegate(GameObject go)
+		SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject(resPathAuto, URLConst.MODEL_ROOT, delegate(GameObject go)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(go);
 			gameObject.transform.localPosition = Vector3.zero;

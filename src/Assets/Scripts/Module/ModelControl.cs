@@ -23,7 +23,7 @@ public class ModelControl : Singleton<ModelControl>
 		{
 			assetName = _url.Substring(_url.LastIndexOf("/") + 1);
 		}
-		SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject2(_url, assetName, delegate(GameObject go)
+		SingletonMonoRes<RedyResLoad>.Instance.ReqGameObject(_url, assetName, delegate(GameObject go)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(go);
 			gameObject.transform.parent = Singleton<EntityInfo>.Instance.ModelRootObject.transform;
@@ -53,7 +53,7 @@ public class ModelControl : Singleton<ModelControl>
 			}
 		}, delegate()
 		{
-			Logger.Log(">>>ReqGameObject2 失败！_url：" + _url);
+			Logger.Log(">>>ReqGameObject 失败！_url：" + _url);
 		});
 	}
 

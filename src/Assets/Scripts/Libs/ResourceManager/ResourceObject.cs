@@ -107,7 +107,7 @@ class ResourceObject
         assetDic = null;
     }
 
-    public void Destroy2()
+    public void DestroyAssets()
     {
         foreach (var item in assetDic)
         {

@@ -109,7 +109,7 @@ class ResourceObjectPool
                 for (int i=0, count= willRemoveList.Count; i<count; i++)
                 {
                     string key = willRemoveList[i];
-                    resObjDic[key].Destroy2();
+                    resObjDic[key].DestroyAssets();
                     resObjDic[key] = null;
                     resObjDic.Remove(key);
                     resTimestampDic.Remove(key);                    
