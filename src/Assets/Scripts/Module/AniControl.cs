@@ -18,21 +18,21 @@ public class AniControl : MonoBehaviour
 		if (Singleton<EntityInfo>.Instance.ModelSelecting != null && !string.IsNullOrEmpty(_aniName))
 		{
 			GameObject modelSelecting = Singleton<EntityInfo>.Instance.ModelSelecting;
-			UnityEngine.Animation component = modelSelecting.GetComponent<UnityEngine.Animation>();
-			if (!isAuto && component.IsPlaying("special_idle"))
+			UnityEngine.Animation ani = modelSelecting.GetComponent<UnityEngine.Animation>();
+			if (!isAuto && ani.IsPlaying("special_idle"))
 			{
-				component.Stop("special_idle");
+				ani.Stop("special_idle");
 			}
-			if (!component.isPlaying)
+			if (!ani.isPlaying)
 			{
-				component.Play(_aniName);
-				float num = 5f;
+				ani.Play(_aniName);
+				float idleDelay = 5f;
 				if (_aniName.ToLower().Contains("pose"))
 				{
-					num = 40f;
+					idleDelay = 40f;
 				}
 				base.CancelInvoke("PlayAniIdle");
-				base.Invoke("PlayAniIdle", component.GetClip(_aniName).length + num);
+				base.Invoke("PlayAniIdle", ani.GetClip(_aniName).length + idleDelay);
 				Logger.Log(">>>PlayAni " + _aniName);
 				if (_aniName == "ani_dance30")
 				{

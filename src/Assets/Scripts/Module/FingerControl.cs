@@ -103,9 +103,9 @@ public class FingerControl : MonoBehaviour
 		if (Singleton<EntityInfo>.Instance.ModelSelecting != null)
 		{
 			GameObject modelSelecting = Singleton<EntityInfo>.Instance.ModelSelecting;
-			float num = modelSelecting.transform.localScale.x + Mathf.Clamp(delta, -1f, 1f) * this.pinchSensitivity;
-			num = Mathf.Clamp(num, 0.3f, 8f);
-			modelSelecting.transform.localScale = new Vector3(num, num, num);
+			float scale = modelSelecting.transform.localScale.x + Mathf.Clamp(delta, -1f, 1f) * this.pinchSensitivity;
+			scale = Mathf.Clamp(scale, 0.3f, 8f);
+			modelSelecting.transform.localScale = new Vector3(scale, scale, scale);
 		}
 	}
 
