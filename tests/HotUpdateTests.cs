@@ -78,6 +78,29 @@ public class HotUpdateTests
         Assert.DoesNotContain("ResourceUpdateView", first.Split("--- screen")[1]);
         Assert.Equal(new[] { server.Url + "/android/game_demo_1001/characters/prefab/hero_meinv_001" }, Regex.Matches(second, ">>>保存到本地:(.*)").Select(m => m.Groups[1].Value));
     }
+
+    // a folder where the bundle's file goes, or a file where its folder goes: the bundle can't be kept
+    [Theory]
+    [InlineData("/bundles/game_demo_1001/characters/prefab/hero_meinv_001", true)]
+    [InlineData("/bundles/game_demo_1001/characters/prefab", false)]
+    public void ABundleThatCanNotBeKeptIsToldAsAFailureAndNotRecorded(string blocked, bool folder)
+    {
+        string data = Play.NewData();
+        Directory.CreateDirectory(Path.GetDirectoryName(data + blocked));
+        if (folder)
+        {
+            Directory.CreateDirectory(data + blocked);
+        }
+        else
+        {
+            File.WriteAllText(data + blocked, "");
+        }
+
+        string output = Play.Run(data, server.Url, "frames 60", "quit");
+
+        Assert.Contains("[android] showToast(更新资源失败)", output);
+        Assert.DoesNotContain("hero_meinv_001\"", File.ReadAllText(Path.Combine(data, "bundles", "BundleVersion.xml")));
+    }
 }
 
 [Collection("engine")]

@@ -121,9 +121,24 @@ class LoadTask
                     SingletonMonoRes<RedyResLoad>.Instance.LoadFinish(bundleUrl, assetName, this.onFailed);
                 }
             }
+            else
+            {
+                this.loadTaskMgr.OnLoadFailed(this);
+                if (onLoadFailed != null)
+                {
+                    onLoadFailed.Method.Invoke(onLoadFailed.Target, new object[] { bundleUrl });
+                }
+
+                if (onFailed != null)
+                {
+                    onFailed.Method.Invoke(onFailed.Target, null);
+                }
+                SingletonMonoRes<RedyResLoad>.Instance.LoadFail(bundleUrl);
+            }
         }
         else
         {
+            this.www.Dispose();
             if (this.tryCount > 1)
             {
                 this.tryCount--;
@@ -204,6 +219,7 @@ class LoadTask
             {
                 UnityEngine.Debug.LogError(">>>缓存文件出错：" + e.Message);
             }
+            throw;
         }
     }
 }
