@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 [Collection("player")]
@@ -155,5 +156,28 @@ public class ScreenTests
         Assert.Contains("clip=-", s[1]);
         Assert.Contains(">>>PlayAni special_idle", s[1]);
         Assert.Contains("clip=special_idle", s[2]);
+    }
+}
+
+[Collection("engine")]
+public class ActionListTests
+{
+    [Fact]
+    public void ATypeTheModelHasNoClipsForEmptiesTheList()
+    {
+        Scene.New();
+        UIManager.Instance.Init(new GameObject("App"));
+        GameObject hero = new GameObject("Model_00001");
+        hero.AddComponent<UnityEngine.Animation>().clips = "pose01:4,action01:3";
+        Singleton<EntityInfo>.Instance.ModelSelecting = hero;
+        ARActionListView view = new ARActionListView(URLConst.AR_ACTION_LIST_VIEW);
+        Transform list = CommonUtils.GetGameObjectByName("ActionList", view.UiObject).transform;
+
+        view.UpdateActionType(ActionTypeEnum.Action);
+        int actionItems = list.childCount;
+        view.UpdateActionType(ActionTypeEnum.Ani);
+
+        Assert.Equal(2, actionItems);
+        Assert.Equal(0, list.childCount);
     }
 }

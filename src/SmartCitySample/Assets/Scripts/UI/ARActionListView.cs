@@ -61,9 +61,9 @@ public class ARActionListView : BaseUI {
 	}
 
 	private void UpdateActionList(List<string> aniList,ActionTypeEnum type){
+		this.ClearBaseUIList(actionItemList.Values.ToList());
+		actionItemList.Clear();
 		if (aniList != null && aniList.Count>0) {
-			this.ClearBaseUIList(actionItemList.Values.ToList());
-			actionItemList.Clear();
 
 			float _deltaY = -90;
 			int index = -1;
