@@ -148,6 +148,18 @@ public class ScreenTests
     }
 
     [Fact]
+    public void APhotoThatCanNotBeSavedIsNotToldAsSaved()
+    {
+        string data = Play.NewData();
+        File.WriteAllText(Path.Combine(data, "MyScreenShot"), "");
+
+        string output = Play.Run(data, server.Url, "frames 60", "click SprTakePicture", "click SprShare", "quit");
+
+        Assert.Contains(">>>CaptureCamera Error:", output);
+        Assert.DoesNotContain("拍照保存成功", output);
+    }
+
+    [Fact]
     public void TheCircleComesBackToTheFirstItemAndIdleWaitsFortySecondsAfterAPose()
     {
         string[] s = Run(Game.Concat(new[] { "click SprPose", "click SprBg 1", "frames 130", "click SprBg 1", "frames 130", "click SprBg 1", "frames 300", "screen", "frames 1050", "screen" }).ToArray());

@@ -55,6 +55,7 @@ public class ToolsTests
         Assert.Equal(new[] { 960, 540, 1280, 720 }, new[] { photo.width, photo.height, photo.mainTexture.width, photo.mainTexture.height });
         Assert.Contains("[android] ShareImage(" + file + ")", output);
         Assert.True(photoView == null);
+        Assert.True(photo.mainTexture == null);
         Assert.Contains(">>>PlayAni action01", output);
         Assert.True(list == null);
     }

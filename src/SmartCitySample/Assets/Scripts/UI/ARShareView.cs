@@ -29,7 +29,8 @@ public class ARShareView : BaseUI
         _TexPhoto.mainTexture = tex;
 
         //拍照保存成功
-        Singleton<AndroidManager>.Instance.showToast("拍照保存成功");
+        if (!string.IsNullOrEmpty(photoPath))
+            Singleton<AndroidManager>.Instance.showToast("拍照保存成功");
     }
 
     protected override void InitEvent()
@@ -44,6 +45,12 @@ public class ARShareView : BaseUI
         base.RemoveEvent();
         UIEventListener.Get(_SprClose.gameObject).onClick = null;
         UIEventListener.Get(_SprShare.gameObject).onClick = null;
+    }
+
+    public override void Destory()
+    {
+        GameObject.Destroy(_TexPhoto.mainTexture);
+        base.Destory();
     }
 
     private void OnSprCloseClick(GameObject go)
@@ -111,6 +118,7 @@ public class ARShareView : BaseUI
         catch (Exception e)
         {
             Logger.Log(">>>CaptureCamera Error:"+e.Message);
+            photoPath = string.Empty;
         }
         return screenShot;
     }

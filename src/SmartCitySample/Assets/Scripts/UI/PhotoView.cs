@@ -44,6 +44,12 @@ public class PhotoView : BaseUI
         UIEventListener.Get(_BtnShare2.gameObject).onClick = null;
     }
 
+    public override void Destory()
+    {
+        GameObject.Destroy(_TexPhoto.mainTexture);
+        base.Destory();
+    }
+
     private void OnBtnCloseClick(GameObject go)
     {
 		GamePublisher.Publish(EventConst.PHOTO_VIEW_EXIT,this);    
