@@ -100,6 +100,8 @@ public class EventDelegate
 
 	public static void Add(List<EventDelegate> list, Callback callback) { list.Add(new EventDelegate(callback)); }
 
+	public static void Remove(List<EventDelegate> list, Callback callback) { list.RemoveAll(d => d.callback == callback); }
+
 	internal static void Execute(List<EventDelegate> list)
 	{
 		foreach (EventDelegate d in list.ToArray())

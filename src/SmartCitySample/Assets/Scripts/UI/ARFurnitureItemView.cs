@@ -24,7 +24,7 @@ public class ARFurnitureItemView : BaseUI {
 	
 	protected override void RemoveEvent() {
 		base.RemoveEvent ();
-        UIEventListener.Get(_SprIcon.gameObject).onClick -= onSelfClick;
+        UIEventListener.Get(UiObject).onClick -= onSelfClick;
 	}
 	
 	//===============EVENT=================

@@ -81,6 +81,7 @@ public class ARFurnitureListView : BaseUI {
 		UIEventListener.Get (_SprLeftArrow.gameObject).onClick -= OnSprLeftArrowClick;
 		UIEventListener.Get (_SprRightArrow.gameObject).onClick -= OnSprRightArrowClick;
         UIEventListener.Get(_SprDel.gameObject).onClick -= OnSprDelClick;
+		EventDelegate.Remove (_TweenPosition.onFinished, OnTweenPositionFinish);
 	}
 	
 	private void UpdateList(List<string> furList){

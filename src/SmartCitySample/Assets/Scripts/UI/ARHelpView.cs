@@ -20,6 +20,7 @@ public class ARHelpView : BaseUI {
 	
 	protected override void RemoveEvent() {
 		base.RemoveEvent ();
+		UIEventListener.Get (_SprTop.gameObject).onClick = null;
 	}
 
 	private void OnSprTopClick(GameObject go){
