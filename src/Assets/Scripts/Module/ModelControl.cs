@@ -82,6 +82,7 @@ public class ModelControl : Singleton<ModelControl>
 		{
 			UnityEngine.Object.Destroy(keyValuePair.Value);
 		}
+		this.objDic.Clear();
 	}
 
 	public void ResetObject()
