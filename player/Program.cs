@@ -30,7 +30,14 @@ static class Program
 			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length > 0)
 			{
-				Run(w);
+				try
+				{
+					Run(w);
+				}
+				catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException || e is IndexOutOfRangeException)
+				{
+					Console.WriteLine("bad command: " + line);
+				}
 			}
 		}
 		Engine.Quit();

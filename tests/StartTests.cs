@@ -9,7 +9,7 @@ public class StartTests
     [Fact]
     public void StartShowsMainViewAndSceneMenuAndQuits()
     {
-        string output = Play.Run(Play.NewData(), Play.NoServer(), "frames 30", "screen", "quit");
+        string output = Play.Run(Play.NewData(), Play.NoServer(), "frames 30", "frames x", "key Nope", "tap 5", "screen", "quit");
 
         Assert.StartsWith("V1.0.1", output);
         Assert.Contains(">>>Screen Width:1280,Height:720", output);
@@ -19,6 +19,7 @@ public class StartTests
             Assert.Contains("ui       " + button + " sprite=", output);
         }
         Assert.DoesNotContain("SprHongDian", output);
+        Assert.Contains("bad command: frames x\nbad command: key Nope\nbad command: tap 5\n", output);
         Assert.Contains("gui: >>>> FPS:", output);
         Assert.Contains("[error] >>>DownloadServerVersionFile Error", output);
         Assert.Contains("[error] >>>InitModelMgr 加载失败！", output);
